@@ -71,5 +71,53 @@ namespace LANRITRO.MakeHwf.Tests
             }
             Assert.Empty(Directory.GetFiles(folder, "*.hwf"));
         }
+
+        [Fact]
+        public void ProjectFileGivesHwfFileBesideIt()
+        {
+            var folder = NewFolder();
+            var project = Path.Combine(folder, "Anlage.VAR");
+            File.WriteAllLines(project, new[]
+            {
+                "Start AT %IX0.0 : BOOL; (* Taster *)",
+                "Counter : INT;",
+                "(* Old AT %IX1.0 : BOOL; *)",
+                "Speed AT %IW2 : INT := 0;",
+            });
+
+            Run(project);
+
+            Assert.Equal(new[] { "Start;%IX0.0;BOOL", "Speed;%IW2;INT" },
+                File.ReadAllLines(Path.Combine(folder, "Anlage.hwf")));
+        }
+
+        [Fact]
+        public void NameWithBlankArrivingSplitIsJoinedAgain()
+        {
+            var folder = NewFolder();
+            File.WriteAllText(Path.Combine(folder, "My Plant.var"), "Motor AT %QX0.1 : BOOL;");
+
+            Run(Path.Combine(folder, "My"), "Plant.var");
+
+            Assert.Equal(new[] { "Motor;%QX0.1;BOOL" }, File.ReadAllLines(Path.Combine(folder, "My Plant.hwf")));
+        }
+
+        [Fact]
+        public void DeclarationRulesAndReplacedHwfFile()
+        {
+            var folder = NewFolder();
+            var project = Path.Combine(folder, "Rules.var");
+            var hwf = Path.Combine(folder, "Rules.hwf");
+            File.WriteAllText(project,
+                "VAR_GLOBAL\n(* Alt\n   Old AT %IX1.0 : BOOL;\n*)\nLamp at %QX0.0:BOOL:=TRUE;\nEND_VAR\n");
+
+            Run(project);
+            Assert.Equal(new[] { "Lamp;%QX0.0;BOOL" }, File.ReadAllLines(hwf));
+
+            // without an addressed variable the older file is replaced by an empty one
+            File.WriteAllText(project, "VAR\nCounter : INT;\nEND_VAR\n");
+            Run(project);
+            Assert.Equal("", File.ReadAllText(hwf));
+        }
     }
 }
