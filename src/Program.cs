@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 
 namespace LANRITRO.MakeHwf
 {
@@ -99,18 +100,15 @@ namespace LANRITRO.MakeHwf
             string text = File.ReadAllText(fileName);
             // Kommentare (* ... *) entfernen, auch über mehrere Zeilen; Deklarationen darin zählen nicht
             // Drop comments (* ... *), also across lines; declarations inside them do not count
-            text = System.Text.RegularExpressions.Regex.Replace(text, @"\(\*.*?\*\)", " ",
-                System.Text.RegularExpressions.RegexOptions.Singleline);
+            text = Regex.Replace(text, @"\(\*.*?\*\)", " ", RegexOptions.Singleline);
             // Jede Deklaration "Name AT %Adresse : Typ [:= Wert];" ergibt eine Zeile "Name;Adresse;Typ"
             // Every declaration "Name AT %Address : Type [:= Value];" gives one line "Name;Address;Type"
-            var declarations = System.Text.RegularExpressions.Regex.Matches(text,
-                @"(\w+)\s+AT\s*(%[^\s:;]+)\s*:\s*([^;:]+?)\s*(?::=[^;]*)?;",
-                System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            var declarations = Regex.Matches(text, @"(\w+)\s+AT\s*(%[^\s:;]+)\s*:\s*([^;:]+?)\s*(?::=[^;]*)?;", RegexOptions.IgnoreCase);
             // HWF-Datei neben der Projektdatei schreiben, eine ältere wird ersetzt
             // Write the HWF file beside the project file, replacing an older one
             using (var writer = new StreamWriter(Path.ChangeExtension(fileName, ".hwf"), false))
             {
-                foreach (System.Text.RegularExpressions.Match declaration in declarations)
+                foreach (Match declaration in declarations)
                 {
                     writer.WriteLine("{0};{1};{2}", declaration.Groups[1].Value, declaration.Groups[2].Value, declaration.Groups[3].Value);
                 }
